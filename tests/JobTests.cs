@@ -126,11 +126,12 @@ public class JobTests
     public void ClockItemsAddAndTakeTimeWithTheirEffects()
     {
         Load(1);
+        var (more, less) = (Item(16), Item(17));
         Timer.totalTime = 1000;
-        Engine.Click(Item(16));
+        Engine.Click(more);
         Assert.Equal(1599, Timer.totalTime);
         Assert.NotNull(Find("TEMPO_MAIS(Clone)"));
-        Engine.Click(Item(17));
+        Engine.Click(less);
         Assert.Equal(1299, Timer.totalTime);
         Assert.NotNull(Find("TEMPO_MENOS(Clone)"));
     }
