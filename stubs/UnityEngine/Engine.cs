@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float frameTime = 0.02f;
+        const float frameTime = 0.02f;
         public static bool quit;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static Scene activeScene;
