@@ -23,6 +23,8 @@ public class GameManagement : MonoBehaviour //GERENCIA A CENA
     /// </summary>
     public static bool victory; //Use victory as a requirement for the final scene to play different classifications of endings
 
+    private bool dayOver; //Dia já terminou, a transição já foi chamada
+
     void Start()
     {
         victory = false;
@@ -54,14 +56,14 @@ public class GameManagement : MonoBehaviour //GERENCIA A CENA
         StartCoroutine(Transition());
     } 
     /// <summary>
-    /// Timer calls this every physics step once time hits zero, so the state 2 guard stops
-    /// transitions repeating; the failure branch does not set state 2, so it can start the
-    /// transition again on later steps.
+    /// Timer calls this every physics step once time hits zero, so the state 2 guard and dayOver
+    /// stop transitions repeating, in both the exit and the failure branches.
     /// </summary>
     public void TimeOver() //Tempo acabou, ou chama a saida ou termina o dia
     {
-        if (exitDoor.GetInteger("state") != 2)
+        if (exitDoor.GetInteger("state") != 2 && !dayOver)
         {
+            dayOver = true;
             if(exitDoor.GetInteger("state") == 1)
             {
                 UseExit();

@@ -125,8 +125,8 @@ public class WriteText : MonoBehaviour
         PopupOpen();
      
         fullText = SearchText(itemId);
-        // A typing coroutine from an earlier item keeps running alongside the new one, so both
-        // write to textBox.
+        // Stops the typing of an earlier item, so only the new text is written to textBox.
+        StopAllCoroutines();
         StartCoroutine(Typewrite());
         
        

@@ -52,6 +52,8 @@ namespace UnityEngine
             Resume(routine);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static void Resume(Routine routine)
         {
             if (!routine.body.MoveNext())

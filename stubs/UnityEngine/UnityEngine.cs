@@ -90,6 +90,8 @@ namespace UnityEngine
 
         public void StartCoroutine(System.Collections.IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
+
         internal override Component Copy()
         {
             var copy = (MonoBehaviour)base.Copy();
