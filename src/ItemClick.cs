@@ -34,8 +34,8 @@ public class ItemClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHandl
 
         // Mood is clamped later in HumorVariables.FixedUpdate, not here.
         HumorVariables.humor += humorChange;
-        GameObject gameObject3 = GameObject.Find("BARRA_HUMOR");
-        HumorVariables humorVariables = gameObject3.GetComponent<HumorVariables>();
+        GameObject humorBarObj = GameObject.Find("BARRA_HUMOR");
+        HumorVariables humorVariables = humorBarObj.GetComponent<HumorVariables>();
         humorVariables.moodChange();
         
 
@@ -55,14 +55,14 @@ public class ItemClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHandl
             // Every id not listed below, so 1 to 15, goes into the inventory; specials 16 to 19
             // never do.
             default:
-                GameObject gameObject = GameObject.Find("INVENTORY"); //Location: Apenas em cena - Special Item: Nenhum
-                Inventory inventory = gameObject.GetComponent<Inventory>();
+                GameObject inventoryObj = GameObject.Find("INVENTORY"); //Location: Apenas em cena - Special Item: Nenhum
+                Inventory inventory = inventoryObj.GetComponent<Inventory>();
                 inventory.GetItem(itemId);
                 break;
             case 16:
             case 17:
-                GameObject gameObject2 = GameObject.Find("TIMER"); //Location: Mouse na ON - Special Item: Adiciona tempo do despertador / Mouse na OFF - Special Item: Diminui tempo do despertador
-                Timer time= gameObject2.GetComponent<Timer>();
+                GameObject timerObj = GameObject.Find("TIMER"); //Location: Mouse na ON - Special Item: Adiciona tempo do despertador / Mouse na OFF - Special Item: Diminui tempo do despertador
+                Timer time= timerObj.GetComponent<Timer>();
                 if (itemId == 16)
                 {
                     time.itemTimer(0);
@@ -73,8 +73,8 @@ public class ItemClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHandl
                 }
                 break;
             case 18:
-                GameObject gameObject4 = GameObject.Find("LIGHTMANAGER"); //Location: Mouse na ON2 - Special Item: Apaga a luz por 10 segundos ou enquanto estiver em cima do mouse
-                LightManagement luz = gameObject4.GetComponent<LightManagement>();
+                GameObject lightManagerObj = GameObject.Find("LIGHTMANAGER"); //Location: Mouse na ON2 - Special Item: Apaga a luz por 10 segundos ou enquanto estiver em cima do mouse
+                LightManagement luz = lightManagerObj.GetComponent<LightManagement>();
                 luz.item_powerOuttage();
                 break;
             case 19:
