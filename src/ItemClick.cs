@@ -14,7 +14,7 @@ public class ItemClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHandl
     void Start()
     {
         // Needs an Animator on the same object; Start must run before any pointer event.
-        animator = GetComponent(typeof(Animator)) as Animator;
+        animator = GetComponent<Animator>();
     }
     public void OnPointerEnter(PointerEventData eventData) //Condições para chamar a animação de mouse (não interferem na ativação do item)
     {

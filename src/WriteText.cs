@@ -30,7 +30,7 @@ public class WriteText : MonoBehaviour
     /// <summary>
     /// Index into the tick arrays, rolled again for every character.
     /// </summary>
-    private int tickRoll = new int();
+    private int tickRoll;
 
     /// <summary>
     /// Maps an item id to its description; any id without a case, including negatives, falls
